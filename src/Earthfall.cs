@@ -1,0 +1,130 @@
+using UnityEngine;
+
+/// <summary>
+/// Fades an overlay and a hiss in as the astronaut nears the planet centre. The alarm starts lower
+/// down, and the death scene loads lower still.
+/// </summary>
+public class Earthfall : MonoBehaviour
+{
+	GameObject Astronaut;
+	GameObject Planet;
+	
+	public AudioClip AlarmSound;
+	private AudioSource AlarmSoundWrapper;
+	
+	public AudioClip AtmosphereSound;
+	private AudioSource AtmosphereSoundWrapper;
+	
+	bool deadzone;
+	bool atmospherezone;
+	bool soundisplaying;
+	bool sound2isplaying;
+	public float StartAltitude = 21350;
+	public float EndAltitude = 18000;
+	public float DeadAltitude = 21000;
+	TextMesh AlertHUD;
+	
+	// Use this for initialization
+	void Awake()
+	{
+		float NewWidth = -Screen.width / 4;
+		guiTexture.pixelInset = new Rect(NewWidth, -Screen.height / 2, Screen.width, Screen.height);
+		
+		// Two separate sources let the alarm and the atmosphere sound play at once.
+		AlarmSoundWrapper = gameObject.AddComponent( "AudioSource" ) as AudioSource;
+		AlarmSoundWrapper.clip = AlarmSound;
+		AlarmSoundWrapper.loop = true;
+		
+		AtmosphereSoundWrapper = gameObject.AddComponent( "AudioSource" ) as AudioSource;
+		AtmosphereSoundWrapper.clip = AtmosphereSound;
+		AtmosphereSoundWrapper.loop = true;
+	}
+	
+	void Start()
+	{
+		Astronaut = GameObject.Find("AstronautController");
+		Planet = GameObject.Find("Planet");
+		AlertHUD = GameObject.Find("AlertHUD").GetComponent<TextMesh>();
+
+	}
+	
+	
+	
+	// Update is called once per frame
+	void Update()
+	{
+		Color newcolor = guiTexture.color;
+		
+		float currentDistance = Vector3.Distance(Astronaut.transform.position, Planet.transform.position);
+		
+		// This is 0 at 21350 and only about 0.10 at 21000, so within the live band alpha, pitch
+		// and volume stay small.
+		float newalpha = 1f - (currentDistance - EndAltitude) / (StartAltitude - EndAltitude);
+		
+		// With the defaults this is 21350 - 350/4 = 21262.5.
+		float AlarmAltitude = StartAltitude - ((StartAltitude - DeadAltitude) / 4);
+		
+		// A distance exactly equal to either limit matches no branch and keeps the last state.
+		if (currentDistance < StartAltitude && currentDistance > DeadAltitude)
+		{
+			guiTexture.enabled = true;
+			newcolor.a = newalpha;
+			guiTexture.color = newcolor;
+			AtmosphereSoundWrapper.pitch = newalpha;
+			AtmosphereSoundWrapper.volume = newalpha;
+			atmospherezone = true;
+		}
+		
+		else if (currentDistance < DeadAltitude)
+		{
+			// The "YOUDIED" scene must be in the build settings.
+			Application.LoadLevel("YOUDIED");
+		}
+		
+		else if (currentDistance > StartAltitude)
+		{
+			guiTexture.enabled = false;
+			AlertHUD.text = "";
+			deadzone = false;
+			atmospherezone = false;
+		}
+		
+		// deadzone is only cleared above StartAltitude, so the alarm keeps sounding between
+		// 21262.5 and 21350 once triggered.
+		if (currentDistance < AlarmAltitude)
+		{
+			AlertHUD.text = "DANGER" + "\n" + "ENTERING ATMOSPHERE";
+			deadzone = true;
+			AlarmSoundWrapper.pitch = 1f;
+			AlarmSoundWrapper.volume = 1f;
+		}
+		
+		if (deadzone == true)
+		{
+			if (!soundisplaying)
+			{
+				AlarmSoundWrapper.Play();
+				soundisplaying = true;
+			}
+		}
+		else
+		{
+			AlarmSoundWrapper.Stop();
+			soundisplaying = false;
+		}
+		
+		if (atmospherezone == true)
+		{
+			if (!sound2isplaying)
+			{
+				AtmosphereSoundWrapper.Play();
+				sound2isplaying = true;
+			}
+		}
+		else
+		{
+			AtmosphereSoundWrapper.Stop();
+			sound2isplaying = false;
+		}
+	}
+}
