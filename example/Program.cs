@@ -1,5 +1,5 @@
 // The start: plays the engine's part for the scripts in src/ against the stand-in in stubs/. It
-// builds the intro or the flight scene, calls Awake, Start and Update, feeds the player's input
+// builds the intro or the flight scene, calls Awake, Start, FixedUpdate and Update, feeds the player's input
 // from standard input and prints what the player would see and hear.
 using System;
 using System.Collections.Generic;
@@ -15,7 +15,11 @@ public static class Program
 		"frontlowright", "frontlowleft", "fronthighright", "fronthighleft", "highright", "highleft", "lowleft", "lowright",
 		"sidelowright", "sidelowleft", "sidetopright", "sidetopleft", "twistsidelowright", "twistsidelowleft", "twistsidetopright", "twistsidetopleft",
 	};
+	/// <summary>Physics steps a second, each with FixedUpdate on every script, then the rigidbodies moved.</summary>
+	const int StepsPerSecond = 60;
 	static int frame;
+	static int framesPerSecond;
+	static int steps;
 
 	public static int Main(string[] args)
 	{
@@ -32,15 +36,20 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>Builds the scene named, as the inspector would set it, and calls Awake on every script.</summary>
-	public static bool Load(string scene)
+	/// <summary>
+	/// Builds the scene named, as the inspector would set it, and calls Awake on every script. Frames then come at
+	/// the rate given.
+	/// </summary>
+	public static bool Load(string scene, int framesPerSecond = 60)
 	{
 		GameObject.sceneObjects.Clear();
 		Time.time = 0;
-		Time.deltaTime = 1f / 60;
+		Time.deltaTime = 1f / framesPerSecond;
 		Application.loadedLevelName = null;
 		MainMenu.MenuActivated = false;
 		frame = 0;
+		steps = 0;
+		Program.framesPerSecond = framesPerSecond;
 		if (scene == "intro")
 		{
 			new GameObject("Main Camera").AddComponent<Camera>();
@@ -127,12 +136,16 @@ public static class Program
 			{
 				Call("Start");
 			}
+			for (; steps < frame * StepsPerSecond / framesPerSecond; steps++)
+			{
+				Call("FixedUpdate");
+				foreach (GameObject o in GameObject.sceneObjects)
+				{
+					o.GetComponent<Rigidbody>()?.Move(1f / StepsPerSecond);
+				}
+			}
 			Call("Update");
 			Input.EndFrame();
-			foreach (GameObject o in GameObject.sceneObjects)
-			{
-				o.GetComponent<Rigidbody>()?.Move(Time.deltaTime);
-			}
 		}
 		return Show();
 	}

@@ -147,54 +147,54 @@ public class AstroControllerIntro : MonoBehaviour
 		
 		bool brake = CrossPlatformInput.GetButton("Fire1");
 		
-		// Each rate moves toward zero by a fixed step of 0.3 per frame, with no clamp at zero. A
-		// rate of 0.1 becomes -0.2 rather than stopping.
+		// Each rate moves toward zero by a step of 0.3 per frame and stops there. A rate of 0.1
+		// becomes 0.
 		if (brake)
 		{
 			if (verticalrotation > 0f)
 			{
-				verticalrotation -= BrakeForce * CoefMultiplier;
+				verticalrotation -= Mathf.Min(verticalrotation, BrakeForce * CoefMultiplier);
 			}
 			else if (verticalrotation < 0f)
 			{
-				verticalrotation += BrakeForce * CoefMultiplier;
+				verticalrotation += Mathf.Min(-verticalrotation, BrakeForce * CoefMultiplier);
 			}
 			
 			if (horizontalrotation > 0f)
 			{
-				horizontalrotation -= BrakeForce * CoefMultiplier;
+				horizontalrotation -= Mathf.Min(horizontalrotation, BrakeForce * CoefMultiplier);
 			}
 			else if (horizontalrotation < 0f)
 			{
-				horizontalrotation += BrakeForce * CoefMultiplier;
+				horizontalrotation += Mathf.Min(-horizontalrotation, BrakeForce * CoefMultiplier);
 			}
 			
 			if (horizontaltranslation > 0f)
 			{
-				horizontaltranslation -= BrakeForce * CoefMultiplier;
+				horizontaltranslation -= Mathf.Min(horizontaltranslation, BrakeForce * CoefMultiplier);
 			}
 			else if (horizontaltranslation < 0f)
 			{
-				horizontaltranslation += BrakeForce * CoefMultiplier;
+				horizontaltranslation += Mathf.Min(-horizontaltranslation, BrakeForce * CoefMultiplier);
 			}
 			
 			if (verticaltranslation > 0f)
 			{
-				verticaltranslation -= BrakeForce * CoefMultiplier;
+				verticaltranslation -= Mathf.Min(verticaltranslation, BrakeForce * CoefMultiplier);
 			}
 			else if (verticaltranslation < 0f)
 			{
-				verticaltranslation += BrakeForce * CoefMultiplier;
+				verticaltranslation += Mathf.Min(-verticaltranslation, BrakeForce * CoefMultiplier);
 			}
 			
 			if (twistrotation > 0f)
 			{
 				// Twist brakes harder, by 0.1 * 6 = 0.6 per frame.
-				twistrotation -= BrakeForce * CoefTwist;
+				twistrotation -= Mathf.Min(twistrotation, BrakeForce * CoefTwist);
 			}
 			else if (twistrotation < 0f)
 			{
-				twistrotation += BrakeForce * CoefTwist;
+				twistrotation += Mathf.Min(-twistrotation, BrakeForce * CoefTwist);
 			}
 		}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Physics controller that drives the rigidbody through forces and torques, and rewrites the HUD
-/// text every frame.
+/// text every physics step.
 /// </summary>
 public class AstronautController : MonoBehaviour
 {
@@ -66,8 +66,8 @@ public class AstronautController : MonoBehaviour
 		MissionHUD = GameObject.Find("MissionHUD").GetComponent<TextMesh>();
 	}
 
-    // Update is called once per frame
-	void Update()
+    // FixedUpdate is called once per physics step, so forces don't scale with the frame rate
+	void FixedUpdate()
 	{
 		// The right stick translates and the left stick rotates.
 		addv = Input.GetAxis("Verticalright");
@@ -129,8 +129,8 @@ public class AstronautController : MonoBehaviour
 			
 					rt = 0;
 			
-					// The stepped values are fed to AddTorque rather than assigned. For example,
-					// angular x = 1 gives a torque of -2, while |x| < 0.05 gives 0.
+					// The torque is the step toward zero, so it always opposes the spin, and a spin
+					// inside the dead zone is taken out. For example, angular x = 1 gives a torque of -3.
 					float angularBreakForce = 3;
 					float AngularDeadzone = 0.05f;
 			
@@ -196,9 +196,9 @@ public class AstronautController : MonoBehaviour
 				
 					}
 			
-					rigidbody.AddTorque(angularVelocityX, angularVelocityY, angularVelocityZ);
+					rigidbody.AddTorque(angularVelocityX - rigidbody.angularVelocity.x, angularVelocityY - rigidbody.angularVelocity.y, angularVelocityZ - rigidbody.angularVelocity.z);
 			
-					// Linear velocity is assigned directly, losing 0.2 per axis per frame. For
+					// Linear velocity is assigned directly, losing 0.2 per axis per step. For
 					// example, 2.3 becomes 2.1.
 					float VelocityBreakForce = 0.2f;
 			
@@ -354,7 +354,7 @@ public class AstronautController : MonoBehaviour
 		
 		MissionHUD.text = "NO MISSIONS FOR THE MOMENT" + "\n" + "ENJOY FREE FLIGHT MODE !";
 		
-		// Blinks the mission text every 0.4 s. The timer starts at 0, so the first frame toggles.
+		// Blinks the mission text every 0.4 s. The timer starts at 0, so the first step toggles.
 		if(Time.time>timer)
         {
          timer = Time.time + 0.4;

@@ -20,7 +20,7 @@ public class Earthfall : MonoBehaviour
 	bool soundisplaying;
 	bool sound2isplaying;
 	public float StartAltitude = 21350;
-	public float EndAltitude = 18000;
+	public float EndAltitude = 21000;
 	public float DeadAltitude = 21000;
 	TextMesh AlertHUD;
 	
@@ -57,8 +57,7 @@ public class Earthfall : MonoBehaviour
 		
 		float currentDistance = Vector3.Distance(Astronaut.transform.position, Planet.transform.position);
 		
-		// This is 0 at 21350 and only about 0.10 at 21000, so within the live band alpha, pitch
-		// and volume stay small.
+		// This is 0 at 21350 and 1 at 21000, so alpha, pitch and volume rise across the live band.
 		float newalpha = 1f - (currentDistance - EndAltitude) / (StartAltitude - EndAltitude);
 		
 		// With the defaults this is 21350 - 350/4 = 21262.5.

@@ -5,21 +5,29 @@ using N = System.Numerics;
 
 namespace UnityEngine
 {
-	/// <summary>A body of 1 kg with no drag or gravity.</summary>
+	/// <summary>A body of 1 kg with no drag or gravity. Forces and torques add up until the next physics step.</summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
+		Vector3 force;
+		Vector3 torque;
 
-		public void AddForce(Vector3 force) => velocity = velocity + force * Time.deltaTime;
+		public void AddForce(Vector3 force) => this.force = this.force + force;
 
-		public void AddTorque(Vector3 torque) => angularVelocity = angularVelocity + torque * Time.deltaTime;
+		public void AddTorque(Vector3 torque) => this.torque = this.torque + torque;
 
 		public void AddTorque(float x, float y, float z) => AddTorque(new Vector3(x, y, z));
 
-		/// <summary>Host side: moves the body by its velocity and turns it by its angular velocity (radians a second) over one step.</summary>
+		/// <summary>
+		/// Host side, one physics step: applies the forces and torques added since the last step, then moves the body by
+		/// its velocity and turns it by its angular velocity (radians a second).
+		/// </summary>
 		public void Move(float deltaTime)
 		{
+			velocity = velocity + force * deltaTime;
+			angularVelocity = angularVelocity + torque * deltaTime;
+			force = torque = new Vector3();
 			transform.position = transform.position + velocity * deltaTime;
 			N.Vector3 spin = angularVelocity;
 			if (spin != N.Vector3.Zero)

@@ -67,5 +67,7 @@ namespace UnityEngine
 		public static float Round(float f) => MathF.Round(f);
 
 		public static float Asin(float f) => MathF.Asin(f);
+
+		public static float Min(float a, float b) => MathF.Min(a, b);
 	}
 }

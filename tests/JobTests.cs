@@ -63,6 +63,14 @@ public class JobTests
 		Assert.Equal(2.1f, body.velocity.x, 4);
 		Assert.Equal(0f, body.velocity.y);
 		Assert.Equal(-0.8f, body.velocity.z, 4);
+
+		body.angularVelocity = new Vector3(4, 0, 0);
+		Program.Step("Fire1");
+		Assert.Equal(4f - 3f / 60, body.angularVelocity.x, 4);
+
+		Program.Load("flight", 120);
+		Program.Step("120 Verticalright=1");
+		Assert.Equal(-20f, Find("AstronautController").GetComponent<Rigidbody>().velocity.y, 3);
 	}
 
 	[Fact]
@@ -83,7 +91,7 @@ public class JobTests
 		Program.Load("flight");
 		PlaceAstronaut(-100);
 		Program.Step("1");
-		float alpha = 1f - (21300f - 18000f) / (21350f - 18000f);
+		float alpha = (21350f - 21300f) / (21350f - 21000f);
 		Assert.True(Find("Overlay").GetComponent<GUITexture>().enabled);
 		Assert.Equal(alpha, Find("Overlay").GetComponent<GUITexture>().color.a, 4);
 		Assert.Equal(alpha, Playing("Atmosphere").volume, 4);
@@ -148,10 +156,13 @@ public class JobTests
 		Program.Load("flight");
 		Program.Step("10 Verticalright=1");
 		Assert.NotNull(Playing("Propeller"));
+
+		// The menu opens in the frame's Update, after that frame's physics step.
+		Program.Step("Verticalright=1 Cancel");
+		Assert.True(MainMenu.MenuActivated);
 		Vector3 velocity = Find("AstronautController").GetComponent<Rigidbody>().velocity;
 
-		Program.Step("10 Verticalright=1 Fire1 Cancel");
-		Assert.True(MainMenu.MenuActivated);
+		Program.Step("10 Verticalright=1 Fire1");
 		Assert.Null(Playing("Propeller"));
 		Assert.Equal(velocity.y, Find("AstronautController").GetComponent<Rigidbody>().velocity.y);
 
