@@ -1,6 +1,6 @@
 // The start: plays the engine's part for the scripts in src/ against the stand-in in stubs/. It
-// builds the intro or the flight scene, calls Awake, Start, FixedUpdate and Update, feeds the player's input
-// from standard input and prints what the player would see and hear.
+// builds the intro or the flight scene, calls Awake, Start, FixedUpdate and Update, feeds the
+// player's input from standard input and prints what the player would see and hear.
 using System;
 using System.Collections.Generic;
 using System.Linq;
