@@ -15,8 +15,8 @@ public class AttachCamtoHead : MonoBehaviour
 	{
 		// Reparents the camera every frame and turns it about world up by about 1 degree per
 		// second.
-		Transform camtransform1 = camera.transform;
-		camtransform1.parent = head.transform;
-		camtransform1.transform.Rotate(Vector3.up * Time.deltaTime, Space.World);
+		Transform camTransform = camera.transform;
+		camTransform.parent = head;
+		camTransform.Rotate(Vector3.up * Time.deltaTime, Space.World);
 	}
 }
