@@ -310,32 +310,31 @@ public class AstronautController : MonoBehaviour
 		
 		//HUD
 		
-		Vector3 localvelocity = transform.InverseTransformDirection(rigidbody.angularVelocity);
-		float velocityXHUD = localvelocity.x;
-		float velocityYHUD = localvelocity.y;
-		float velocityZHUD = localvelocity.z;
+		Vector3 localAngularVelocity = transform.InverseTransformDirection(rigidbody.angularVelocity);
+		float angularVelocityXHUD = localAngularVelocity.x;
+		float angularVelocityYHUD = localAngularVelocity.y;
+		float angularVelocityZHUD = localAngularVelocity.z;
 		
 		// Scaled by 50 and rounded to tenths. For example, 0.123 gives 6.15, then Round(61.5) =
 		// 62, so 6.2.
-		float velocityX2HUD = Mathf.Round((velocityXHUD * 50) * 10) / 10;
-		float velocityY2HUD = Mathf.Round((velocityYHUD * 50) * 10) / 10;
-		float velocityZ2HUD = Mathf.Round((velocityZHUD * 50) * 10) / 10;
+		float rotationXHUD = Mathf.Round((angularVelocityXHUD * 50) * 10) / 10;
+		float rotationYHUD = Mathf.Round((angularVelocityYHUD * 50) * 10) / 10;
+		float rotationZHUD = Mathf.Round((angularVelocityZHUD * 50) * 10) / 10;
 		
 		// A signed sum, so opposite spins can cancel to 0.
-		float v = velocityX2HUD + velocityY2HUD + velocityZ2HUD;
+		float globalRotationHUD = rotationXHUD + rotationYHUD + rotationZHUD;
 		
-		RotationHUD.text = "ROTATION" + " Left Joystick" + "\n" + "GLOBAL: " + v + " deg/s" + "\n" + "X: " + velocityX2HUD + " deg/s" + "\n" + "Y: " + velocityY2HUD + " deg/s" + "\n" + "Z: " + velocityZ2HUD + " deg/s" + "\n" + "\n" + "BRAKE: HOLD B BUTTON";
+		RotationHUD.text = "ROTATION" + " Left Joystick" + "\n" + "GLOBAL: " + globalRotationHUD + " deg/s" + "\n" + "X: " + rotationXHUD + " deg/s" + "\n" + "Y: " + rotationYHUD + " deg/s" + "\n" + "Z: " + rotationZHUD + " deg/s" + "\n" + "\n" + "BRAKE: HOLD B BUTTON";
 		
 		float earthrelativeVelocity = 28000;
-		float currentvelocity = 20;
 		// For example, a distance of 21350 shows 213.5 + 95 = 308.5 km.
-		float Dist = Vector3.Distance(Planet.transform.position, transform.position) / 100 + 95;
-		float ISS = Vector3.Distance(MyISS.transform.position, transform.position);
+		float altitudeHUD = Vector3.Distance(Planet.transform.position, transform.position) / 100 + 95;
+		float issDistance = Vector3.Distance(MyISS.transform.position, transform.position);
 		
 		// Halved and rounded, so 300 units shows 150 m.
-		float targetVelocity = Mathf.Round(ISS / 2);
+		float issDistanceHUD = Mathf.Round(issDistance / 2);
 		
-		VelocityHUD.text = "VELOCITY" + " Right Joystick" + "\n" + "Earth relative: " + earthrelativeVelocity + " km/h" + "\n" + "Altitude: " + Dist + " km" + "\n" + "Distance from ISS: " + targetVelocity + " m" + "\n" + "\n" + "BRAKE: HOLD B BUTTON";
+		VelocityHUD.text = "VELOCITY" + " Right Joystick" + "\n" + "Earth relative: " + earthrelativeVelocity + " km/h" + "\n" + "Altitude: " + altitudeHUD + " km" + "\n" + "Distance from ISS: " + issDistanceHUD + " m" + "\n" + "\n" + "BRAKE: HOLD B BUTTON";
 		
 		float OxygenHUD = 99;
 		float PropellerGazHUD = 99;
@@ -347,10 +346,9 @@ public class AstronautController : MonoBehaviour
 		
 		
 		
-		float timeHUD1 = 1;
-		timeHUD1 = Mathf.Round(Time.time);
+		float flightTimeHUD = Mathf.Round(Time.time);
 		
-		timeHUD.text = "FLIGHT TIME: " + timeHUD1 + " secs";
+		timeHUD.text = "FLIGHT TIME: " + flightTimeHUD + " secs";
 		
 		MissionHUD.text = "NO MISSIONS FOR THE MOMENT" + "\n" + "ENJOY FREE FLIGHT MODE !";
 		
