@@ -15,10 +15,10 @@ public class Earthfall : MonoBehaviour
 	public AudioClip AtmosphereSound;
 	private AudioSource AtmosphereSoundWrapper;
 	
-	bool deadzone;
+	bool alarmzone;
 	bool atmospherezone;
-	bool soundisplaying;
-	bool sound2isplaying;
+	bool alarmsoundisplaying;
+	bool atmospheresoundisplaying;
 	public float StartAltitude = 21350;
 	public float EndAltitude = 21000;
 	public float DeadAltitude = 21000;
@@ -27,8 +27,7 @@ public class Earthfall : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
-		float NewWidth = -Screen.width / 4;
-		guiTexture.pixelInset = new Rect(NewWidth, -Screen.height / 2, Screen.width, Screen.height);
+		guiTexture.pixelInset = new Rect(-Screen.width / 4, -Screen.height / 2, Screen.width, Screen.height);
 		
 		// Two separate sources let the alarm and the atmosphere sound play at once.
 		AlarmSoundWrapper = gameObject.AddComponent( "AudioSource" ) as AudioSource;
@@ -84,46 +83,46 @@ public class Earthfall : MonoBehaviour
 		{
 			guiTexture.enabled = false;
 			AlertHUD.text = "";
-			deadzone = false;
+			alarmzone = false;
 			atmospherezone = false;
 		}
 		
-		// deadzone is only cleared above StartAltitude, so the alarm keeps sounding between
+		// alarmzone is only cleared above StartAltitude, so the alarm keeps sounding between
 		// 21262.5 and 21350 once triggered.
 		if (currentDistance < AlarmAltitude)
 		{
 			AlertHUD.text = "DANGER" + "\n" + "ENTERING ATMOSPHERE";
-			deadzone = true;
+			alarmzone = true;
 			AlarmSoundWrapper.pitch = 1f;
 			AlarmSoundWrapper.volume = 1f;
 		}
 		
-		if (deadzone == true)
+		if (alarmzone == true)
 		{
-			if (!soundisplaying)
+			if (!alarmsoundisplaying)
 			{
 				AlarmSoundWrapper.Play();
-				soundisplaying = true;
+				alarmsoundisplaying = true;
 			}
 		}
 		else
 		{
 			AlarmSoundWrapper.Stop();
-			soundisplaying = false;
+			alarmsoundisplaying = false;
 		}
 		
 		if (atmospherezone == true)
 		{
-			if (!sound2isplaying)
+			if (!atmospheresoundisplaying)
 			{
 				AtmosphereSoundWrapper.Play();
-				sound2isplaying = true;
+				atmospheresoundisplaying = true;
 			}
 		}
 		else
 		{
 			AtmosphereSoundWrapper.Stop();
-			sound2isplaying = false;
+			atmospheresoundisplaying = false;
 		}
 	}
 }
